@@ -1,0 +1,32 @@
+using UnityEngine;
+using System.Collections;
+
+public class RunTrigger : MonoBehaviour {
+
+	private GameObject temp;
+	// Use this for initialization
+	void Start ()
+	{
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+	
+	}
+	void OnTriggerEnter (Collider col)
+	{
+		if (col.transform.root.tag == "Runner")
+		{
+			temp = col.transform.gameObject;
+			StartCoroutine(waitForJump());
+		}
+	}
+	IEnumerator waitForJump ()
+	{
+		temp.GetComponent<Animator>().SetBool("walkBool", true);
+		yield return  new WaitForSeconds (2f);
+		temp.GetComponent<SWS.splineMove>().ChangeSpeed(6.5f);
+	}
+}
