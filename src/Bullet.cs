@@ -119,7 +119,7 @@ public class Bullet : MonoBehaviour {
 		
 			transform.Translate(0f, 0f, -4f);
 
-			Enemy enemy = targetEnemy.transform.root.GetComponent<Enemy>();
+			Enemy_Ralleria enemy = targetEnemy.transform.root.GetComponent<Enemy_Ralleria>();
 	
 			// The integer Random.Range excludes its maximum, so this picks clip 1 or 2.
 			AudioClip clip = (AudioClip)Resources.Load ("Sound/EnemyDeathSound" + Random.Range(1, 3), typeof(AudioClip));

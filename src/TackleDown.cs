@@ -1,6 +1,4 @@
 using UnityEngine;
-using PELDERIX.IGSS;
-using DorroNo;
 
 /// <summary>
 /// Capture trigger: when the player reaches this object, it plays the capture scene for the loaded

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-using PELDERIX.IGSS;
 
-using DorroNo;
 
 /// <summary>
 /// Menu controller that also receives the purchase callbacks for the unlock-all item.

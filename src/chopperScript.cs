@@ -11,7 +11,7 @@ public class chopperScript : MonoBehaviour {
 	public GameObject tpc_Parent;
     public Camera gunView;
     public GameObject[] gunMesh;
-    public playerControls playerControlsHandler;
+    public GameManager playerControlsHandler;
 
     int level;
     SWS.splineMove sM;

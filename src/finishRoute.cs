@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class finishRoute : MonoBehaviour 
 {
-	public playerControls playerControlsHandler;
+	public GameManager playerControlsHandler;
     SWS.splineMove sM;
 
     // Use this for initialization

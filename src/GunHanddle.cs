@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// The player's trigger finger: the gun in hand fires a ray from the FPS camera (child 0/0)
+/// through the screen centre, and what it hits takes the gun's damage; a head shot kills.
+/// </summary>
+public class GunHanddle : MonoBehaviour
+{
+	public Gun CurrentGun;
+	public float range = 20000f;
+
+	void Start()
+	{
+		Transform guns = transform.GetChild(0).GetChild(2);
+		int selected = PlayerPrefs.GetInt(myPlayerPrefs.gun, 1) - 1;
+		for (int i = 0; i < guns.childCount; i++)
+		{
+			guns.GetChild(i).GetComponent<Gun>().Active = (i == selected);
+			guns.GetChild(i).gameObject.SetActive(i == selected);
+		}
+		CurrentGun = guns.GetChild(selected).GetComponent<Gun>();
+		CurrentGun.startHelperCode();
+	}
+
+	public void Shoot()
+	{
+		if (CurrentGun == null || !CurrentGun.fire())
+		{
+			return;
+		}
+		Camera fpsCamera = transform.GetChild(0).GetChild(0).GetComponent<Camera>();
+		Vector3 position = fpsCamera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+		RaycastHit hit;
+		if (Physics.Raycast(position, fpsCamera.transform.forward, out hit, range))
+		{
+			Transform t = hit.collider.transform;
+			while (t != null && t.GetComponent<DamageManager>() == null)
+			{
+				t = t.parent;
+			}
+			if (t != null)
+			{
+				DamageManager target = t.GetComponent<DamageManager>();
+				target.ApplyDamage(hit.collider.tag == "Head" ? target.hp : CurrentGun.damage);
+			}
+		}
+	}
+}
