@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// Hit points of an enemy or a civilian. The first time they reach 0 it tells GameManager: an
-/// object tagged Enemy is an enemy, any other a civilian.
+/// object tagged Enemy is an enemy, any other a civilian. The dead no longer stop bullets.
 /// </summary>
 public class DamageManager : MonoBehaviour
 {
@@ -21,6 +21,10 @@ public class DamageManager : MonoBehaviour
 		hp = Math.Max(hp - damage, 0);
 		if (hp == 0)
 		{
+			foreach (Collider body in GetComponentsInChildren<Collider>())
+			{
+				body.enabled = false;
+			}
 			if (gameObject.tag == "Enemy")
 			{
 				onEnemyDeath?.Invoke();
