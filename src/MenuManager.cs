@@ -236,7 +236,10 @@ public class MenuManager : MonoBehaviour, IGSSInAppPurchases
         {
             audio.Play();
         }
-        mainMenuSound.Play();
+        if (PlayerPrefs.GetInt(myPlayerPrefs.isAudio, 0) == 0)
+        {
+            mainMenuSound.Play();
+        }
         LevelSelection.SetActive(false);
         levelSelectionModeData.SetActive(true);
 

@@ -345,7 +345,7 @@ public static partial class Scenes
         enemies[0].AddComponent<finishRoute>().playerControlsHandler = gm;
     }
 
-    /// <summary>The hostage and the man who holds him (the car's first enemy, whose partner is the second).</summary>
+    /// <summary>The hostage and the man who holds him: the car's second enemy, a little to the right, behind his partner.</summary>
     static GameObject Hostage(int level, GameObject car, GameObject group, surroundingEnvScript env, GameManager gm)
     {
         GameObject hostage = Make("Hostage" + level, group, level == 11, -5, 1, 30);
@@ -365,7 +365,8 @@ public static partial class Scenes
         GameObject camera = Make("HostageCamera" + level, group, false);
         camera.AddComponent<Camera>();
 
-        GameObject holder = car.transform.GetChild(0).gameObject, partner = car.transform.GetChild(1).gameObject;
+        GameObject partner = car.transform.GetChild(0).gameObject, holder = car.transform.GetChild(1).gameObject;
+        holder.transform.localPosition += new Vector3(3, 0, 0);
         isEnemyDied enemyScript = holder.AddComponent<isEnemyDied>();
         enemyScript.isEnemy = true;
         enemyScript.enemy1 = partner;
