@@ -46,12 +46,12 @@ public static class Play
         {
             foreach (string line in lines)
             {
-                if (line.StartsWith("load ")) { SceneManager.LoadScene(line.Substring(5)); Host.Frames(1); }
+                if (line.StartsWith("load ")) { SceneManager.LoadScene(line.Substring(5)); Host.Frames(2); }
                 else Host.Execute(line);
             }
         }
         finally { Console.SetOut(console); }
-        Assert.Empty(Engine.errors);
+        Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
         return output.ToString();
     }
 

@@ -236,7 +236,7 @@ public static partial class Scenes
         chopper.chopperCamera.AddComponent<Camera>();
         chopper.tpc_Parent = Make("ThirdPersonParent", container, true, 0, 5, 0);
         chopper.tpc_Player = Animated("ThirdPersonPlayer", chopper.tpc_Parent);
-        GameObject route = Make("Level1Path", container.transform.parent.gameObject);
+        GameObject route = Make("Level1Path");
         path.waypoints = new[] { Make("Waypoint0", route).transform, Make("Waypoint1", route, true, 0, 0, 2).transform };
         path.speed = 1;
     }
@@ -333,7 +333,7 @@ public static partial class Scenes
         foreach (GameObject e in enemies)
         {
             SWS.splineMove move = e.AddComponent<SWS.splineMove>();
-            GameObject route = Make(e.name + "Path", e.transform.parent.gameObject);
+            GameObject route = Make(e.name + "Path");
             Vector3 p = e.transform.localPosition;
             move.waypoints = new[] { Make("Waypoint0", route, true, p.x, p.y, p.z).transform, Make("Waypoint1", route, true, p.x, p.y, p.z - 3).transform };
             move.speed = 1;
