@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop. The host calls Engine.Step for each frame; the
-// engine runs Start, FixedUpdate, Update, Invoke, coroutines and LateUpdate on scaled time, then
-// the destroys that fell due and a scene load that was asked for during the frame.
+// engine runs Start, FixedUpdate (moving rigidbodies by their velocity), Update, Invoke, coroutines
+// and LateUpdate on scaled time, then the destroys that fell due and a scene load asked for in the frame.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -114,6 +114,8 @@ namespace UnityEngine
             {
                 fixedTime -= Time.fixedDeltaTime;
                 Send(live, "FixedUpdate");
+                foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
+                    if (!body.isKinematic) body.transform.position += body.velocity * Time.fixedDeltaTime;
             }
             Send(live, "Update");
             foreach (MonoBehaviour b in live)
