@@ -37,19 +37,21 @@ public static class Play
     }
 
     /// <summary>Plays host input lines (and "load SCENE"), returns what was printed; the scripts must not throw.</summary>
-    public static string Run(params string[] lines)
+    public static string Run(params string[] lines) => Output(() =>
+    {
+        foreach (string line in lines)
+        {
+            if (line.StartsWith("load ")) { SceneManager.LoadScene(line.Substring(5)); Host.Frames(2); }
+            else Host.Execute(line);
+        }
+    });
+
+    public static string Output(Action action)
     {
         TextWriter console = Console.Out;
         var output = new StringWriter();
         Console.SetOut(output);
-        try
-        {
-            foreach (string line in lines)
-            {
-                if (line.StartsWith("load ")) { SceneManager.LoadScene(line.Substring(5)); Host.Frames(2); }
-                else Host.Execute(line);
-            }
-        }
+        try { action(); }
         finally { Console.SetOut(console); }
         Assert.True(Engine.errors.Count == 0, string.Join("\n", Engine.errors));
         return output.ToString();
