@@ -36,6 +36,7 @@ public class ChaseTests
             foreach (string s in new[] { "GP", "Level Complete", "level fail", "Bomb Explosion", "Bomb Timer sound", "people hurting", "Gun Fire" })
             {
                 var source = Add(s).AddComponent<AudioSource>();
+                source.clip = new AudioClip();
                 source.enabled = s == "GP" || s == "Bomb Timer sound";
             }
             var controls = new[] { Add("Controls"), Add("Hints") };
@@ -311,7 +312,7 @@ public class ChaseTests
     [Fact]
     public void TheDogBarksOneSecondInEight()
     {
-        Chase("Level06", () => { O("dog").AddComponent<AudioSource>(); O("dog").AddComponent<dogBark>(); });
+        Chase("Level06", () => { O("dog").AddComponent<AudioSource>().clip = new AudioClip(); O("dog").AddComponent<dogBark>(); });
         Run("frames 345");
         Assert.False(Sound("dog"));
         Run("frames 10");

@@ -184,7 +184,9 @@ public class LevelScriptTests
             headshot.AddComponent<Text>();
             bullet = new GameObject("Bullet");
             bullet.AddComponent<Rigidbody>();
-            bullet.AddComponent<AudioSource>().playOnAwake = false;
+            var sound = bullet.AddComponent<AudioSource>();
+            sound.playOnAwake = false;
+            sound.clip = new AudioClip();
             new GameObject("Mesh").AddComponent<MeshRenderer>().transform.SetParent(bullet.transform);
             new GameObject("BulletCamera").AddComponent<Camera>().transform.SetParent(bullet.transform);
             new GameObject("Trail").transform.SetParent(bullet.transform);

@@ -34,7 +34,7 @@ namespace UnityEngine
         public float volume { get; set; } = 1;
         public AudioRolloffMode rolloffMode { get; set; }
 
-        /// <summary>Clips are not heard here: a sound plays until it is stopped or its source is switched off.</summary>
+        /// <summary>Clips are not heard here: a clip plays until it is stopped or its source is switched off.</summary>
         public bool isPlaying => playing && isActiveAndEnabled;
 
         /// <summary>The last clip played through PlayOneShot.</summary>
@@ -42,8 +42,8 @@ namespace UnityEngine
 
         public void Play()
         {
-            if (isActiveAndEnabled) playing = true;
-            else Debug.LogWarning("Can not play a disabled audio source");
+            if (!isActiveAndEnabled) Debug.LogWarning("Can not play a disabled audio source");
+            else playing = clip != null;
         }
 
         public void Stop() => playing = false;
@@ -52,7 +52,7 @@ namespace UnityEngine
 
         internal override void OnEnabled()
         {
-            if (playOnAwake) playing = true;
+            if (playOnAwake && clip != null) playing = true;
         }
 
         internal override void OnDisabled() => playing = false;
