@@ -106,8 +106,11 @@ public class LevelScriptTests
     {
         Level(2);
         Run("trigger Level2Enemies Player");
-        Assert.True(Flag("Civilian2-1", "scared") && Game.IsInvoking("playEnvSound"));
+        Assert.True(Flag("Civilian2-1", "scared"));
         Assert.InRange(Yaw("Enemy2-3"), 179.9f, 180.1f);
+        Assert.DoesNotContain(Game.envSounds, s => s.isPlaying);
+        Run("frames 51");
+        Assert.Contains(Game.envSounds, s => s.isPlaying);
         Find("Enemy2-3").transform.eulerAngles = Vector3.zero;
         Run("trigger Level2Enemies Player");
         Assert.InRange(Yaw("Enemy2-3"), 179.9f, 180.1f);

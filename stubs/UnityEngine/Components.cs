@@ -123,7 +123,6 @@ namespace UnityEngine
     }
 
     public class Texture : Object { }
-    public class Texture2D : Texture { }
 
     public class RenderTexture : Texture
     {
@@ -136,7 +135,6 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        public bool isSupported => true;
         public static Shader Find(string name) => new Shader { name = name };
     }
 

@@ -20,7 +20,7 @@ namespace UnityEngine
         /// <summary>Exceptions that the scripts threw; Unity logs them and carries on.</summary>
         public static readonly List<Exception> errors = new List<Exception>();
 
-        public static int frameCount { get; private set; }
+        internal static int frameCount { get; private set; }
 
         internal class Invocation
         {
@@ -152,13 +152,11 @@ namespace UnityEngine
     {
         public static float timeScale { get; set; } = 1;
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float fixedDeltaTime { get; set; } = 0.02f;
 
         internal static void Advance(float seconds)
         {
-            unscaledDeltaTime = seconds;
             deltaTime = seconds * timeScale;
             time += deltaTime;
         }
@@ -166,7 +164,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             timeScale = 1;
-            deltaTime = unscaledDeltaTime = time = 0;
+            deltaTime = time = 0;
         }
     }
 

@@ -51,8 +51,6 @@ namespace UnityEngine
             Engine.sceneObjects.Where(g => g.activeInHierarchy).SelectMany(g => g.components)
                   .Where(type.IsInstanceOfType).Cast<Object>().ToArray();
 
-        public static Object Instantiate(Object original) => Instantiate(original, null);
-
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) =>
             Instantiate(original, t => { t.position = position; t.rotation = rotation; });
 
@@ -126,11 +124,8 @@ namespace UnityEngine
         bool selfActive = true;
 
         public string tag { get; set; } = "Untagged";
-        public int layer { get; set; }
         public Transform transform { get; }
         public GameObject gameObject => this;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -243,7 +238,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
@@ -411,8 +405,6 @@ namespace UnityEngine
         public void CancelInvoke() => invokes.Clear();
 
         public void CancelInvoke(string methodName) => invokes.RemoveAll(i => i.method == methodName);
-
-        public bool IsInvoking(string methodName) => invokes.Any(i => i.method == methodName);
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {

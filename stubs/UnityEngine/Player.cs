@@ -95,7 +95,6 @@ namespace UnityEngine
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Values.TryGetValue(key, out string v) ? v : defaultValue;
         public static void SetString(string key, string value) => Values[key] = value;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void DeleteAll()
         {
@@ -108,9 +107,6 @@ namespace UnityEngine
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             File.WriteAllLines(path, Values.Select(p => p.Key + "\t" + p.Value));
         }
-
-        /// <summary>Forgets what is in memory, so the next read comes from the file, as at a new start.</summary>
-        public static void Reload() => values = null;
 
         public static IEnumerable<KeyValuePair<string, string>> All => Values.OrderBy(p => p.Key);
     }
@@ -132,9 +128,8 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random generator = new System.Random();
+        static readonly System.Random generator = new System.Random();
 
-        public static int seed { set => generator = new System.Random(value); }
         public static float value => (float)generator.NextDouble();
         public static int Range(int min, int max) => max <= min ? min : generator.Next(min, max);
         public static float Range(float min, float max) => min + (max - min) * value;
