@@ -313,8 +313,6 @@ public class GameManager : MonoBehaviour , IGSSInAppPurchases
                 surroundingEnvironment.transform.GetChild(level - 1).gameObject.SetActive(true);
 
                 levelsEnemies.transform.GetChild(level - 1).gameObject.SetActive(true);
-
-                showObjectiveDialogue();
             }
             else
             {

@@ -136,11 +136,11 @@ public class LevelScriptTests
         float speed = Get<chopperWingsRotator>("Rotor").speed;
         Run("frames 10");
         Assert.Equal(speed + 50, Get<chopperWingsRotator>("Rotor").speed);
-        Run("GameManager cursorKeysButtonClicked", "frames 110");
+        Run("frames 110");
         Assert.Equal("Run", Get<Animation>("ThirdPersonPlayer").playing);
         Run("frames 150");
         Assert.Equal(0.33f, Find("ThirdPersonParent").transform.position.y, 3);
-        Assert.False(Get<MeshRenderer>("GunMesh0").enabled || Get<Camera>("FPSCamera").enabled);
+        Assert.False(Get<MeshRenderer>("GunMesh0").enabled || Get<Camera>("FPSCamera").enabled || Shown("ObjectiveDialogue"));
         Run("frames 200");
         Assert.True(Shown("ObjectiveDialogue") && !Shown("ThirdPersonPlayer") && !Shown("ChopperCamera"));
         Assert.True(Get<MeshRenderer>("GunMesh0").enabled && Get<SkinnedMeshRenderer>("GunMesh9").enabled);

@@ -31,7 +31,9 @@ public class LevelTests
         Assert.True(Shown("OkObjectiveButton") && Shown("QuickReloadButton") && !Shown("OptionText"));
 
         Level(1);
-        Run("frames 300");
+        Assert.False(Shown("ObjectiveDialogue"));
+        Run("frames 650");
+        Assert.Equal("Eliminate the 2 armed men at the entrance.", Get<Text>("ObjectiveText").text);
         Assert.Equal(myGameConstants.optionText, Get<Text>("OptionText").text);
         Assert.True(Shown("CursorControlButton") && Shown("JoystickControlButton") && !Shown("OkObjectiveButton"));
     }
@@ -64,7 +66,7 @@ public class LevelTests
     public void ControlChoiceIsSavedAndShown()
     {
         Level(1);
-        Run("frames 300", "GameManager joystickKeysButtonClicked");
+        Run("frames 650", "GameManager joystickKeysButtonClicked");
         Assert.Equal(1, PlayerPrefs.GetInt("isJoystick"));
         Assert.True(Shown("Joystick") && !Shown("CursorKeys") && !Shown("ObjectiveDialogue"));
         Assert.False(Player.GetComponent<movePlayer>().enabled);
