@@ -65,11 +65,11 @@ public static class Host
         return g;
     }
 
-    /// <summary>The widgets on the screen: active objects with a UI component, and what their Text shows.</summary>
+    /// <summary>The widgets on the screen: active objects with a visible UI component, and what their Text shows.</summary>
     static void Look()
     {
         Console.WriteLine("[" + Application.loadedLevelName + "]");
-        foreach (Graphic g in UnityEngine.Object.FindObjectsOfType<Graphic>().Where(g => g.enabled))
+        foreach (Graphic g in UnityEngine.Object.FindObjectsOfType<Graphic>().Where(g => g.enabled && g.color.a > 0))
             Console.WriteLine("  " + g.name + (g is Text t && t.text != "" ? ": " + t.text : ""));
     }
 }

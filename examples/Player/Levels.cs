@@ -98,7 +98,7 @@ public static partial class Scenes
         gm.gameCompleteDialogue = Make("GameCompleteDialogue", canvas, false);
         Label("LevelCompleteText", gm.gameCompleteDialogue, "Level Complete!");
         gm.nextButton = Button("NextButton", gm.gameCompleteDialogue);
-        Label("HeadshotText", canvas, "Headshot!");
+        Label("HeadshotText", canvas, "Headshot!").color = new Color(1, 1, 1, 0);
         gm.loading = Loading(canvas);
 
         gm.playerData = Make("PlayerData");
