@@ -120,6 +120,7 @@ namespace UnityEngine
             Send(live, "Update");
             foreach (MonoBehaviour b in live)
             {
+                if (b.destroyed) continue;
                 foreach (Invocation i in b.invokes.ToList())
                 {
                     if (b.destroyed || Time.time < i.due || !b.invokes.Contains(i)) continue;

@@ -155,8 +155,8 @@ namespace UnityEngine
         {
             if (value == selfActive) return;
             bool was = activeInHierarchy;
-            if (!value && was) Deactivate();
             selfActive = value;
+            if (!value && was) Deactivate();
             if (value && activeInHierarchy && !Engine.building) Activate();
         }
 
