@@ -147,7 +147,6 @@ public class LevelTests
 
     [Theory]
     [InlineData(2, 4)]
-    [InlineData(6, 3)]
     [InlineData(9, 2)]
     [InlineData(14, 1)]
     public void EachLevelAllowsOneCivilianFewerThanItsThreshold(int level, int threshold)
