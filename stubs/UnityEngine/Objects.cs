@@ -63,7 +63,7 @@ namespace UnityEngine
                 copy.destroyed = false;
                 return copy;
             }
-            var map = new Dictionary<object, object>();
+            var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             GameObject clone = CloneTree(source, map);
             clone.name = source.name + "(Clone)";
             foreach (var pair in map.ToList())
@@ -120,7 +120,6 @@ namespace UnityEngine
     public sealed class GameObject : Object
     {
         internal readonly List<Component> components = new List<Component>();
-        internal bool awakened;
         bool selfActive = true;
 
         public string tag { get; set; } = "Untagged";
@@ -164,7 +163,6 @@ namespace UnityEngine
         internal void Activate()
         {
             if (!activeInHierarchy) return;
-            awakened = true;
             foreach (Component c in components.ToList())
                 if (!c.destroyed) c.WakeUp();
             foreach (Transform child in transform.children.ToList())
@@ -262,7 +260,7 @@ namespace UnityEngine
             foreach (Transform child in transform.children.ToList()) child.gameObject.DestroyNow();
             if (activeInHierarchy) Deactivate();
             foreach (Component c in components.ToList())
-                if (c is MonoBehaviour m && awakened) Messages.Call(m, "OnDestroy", null);
+                if (c is MonoBehaviour m && m.awoken) Messages.Call(m, "OnDestroy", null);
             transform.SetParent(null);
             foreach (Component c in components) c.destroyed = true;
             destroyed = true;
