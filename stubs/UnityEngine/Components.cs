@@ -220,7 +220,6 @@ namespace UnityEngine
         public Collider collider { get; internal set; }
         public Transform transform => collider ? collider.transform : null;
         public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -246,7 +245,7 @@ namespace UnityEngine
                 Vector3 half = Vector3.Scale(c.Size, c.transform.lossyScale) * 0.5f;
                 Vector3 centre = c.transform.TransformPoint(c.Center);
                 if (Enter(origin, d, centre - Abs(half), centre + Abs(half), out float t) && t <= maxDistance)
-                    hits.Add(new RaycastHit { collider = c, distance = t, point = origin + d * t });
+                    hits.Add(new RaycastHit { collider = c, distance = t });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }

@@ -368,8 +368,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         internal bool started;
-        internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
-        internal readonly List<Engine.Routine> routines = new List<Engine.Routine>();
+        internal List<Engine.Invocation> invokes = new List<Engine.Invocation>();
+        internal List<Engine.Routine> routines = new List<Engine.Routine>();
 
         internal override void Woken()
         {
@@ -389,8 +389,8 @@ namespace UnityEngine
         {
             base.ResetForClone(newOwner);
             started = false;
-            typeof(MonoBehaviour).GetField(nameof(invokes), BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, new List<Engine.Invocation>());
-            typeof(MonoBehaviour).GetField(nameof(routines), BindingFlags.Instance | BindingFlags.NonPublic).SetValue(this, new List<Engine.Routine>());
+            invokes = new List<Engine.Invocation>();
+            routines = new List<Engine.Routine>();
         }
 
         public static void print(object message) => Debug.Log(message);
@@ -435,8 +435,6 @@ namespace UnityEngine
             return cache[(type, name)] = m;
         }
 
-        internal static bool Has(MonoBehaviour target, string name) => Find(target.GetType(), name) != null;
-
         internal static bool Call(MonoBehaviour target, string name, object value)
         {
             MethodInfo m = Find(target.GetType(), name);
@@ -450,6 +448,11 @@ namespace UnityEngine
             catch (TargetInvocationException e)
             {
                 Debug.LogException(e.InnerException);
+                return true;
+            }
+            catch (ArgumentException)
+            {
+                Debug.LogError(name + " can't take " + (value ?? "no argument"));
                 return true;
             }
             if (result is IEnumerator routine) target.StartCoroutine(routine);
