@@ -1,7 +1,6 @@
 // The host's scenes, built as the editor's scene files would hold them: the objects named as the
 // scripts find them, the project's scripts attached, their Inspector fields set, and blank
 // placeholders for art and sounds. Only the objects and fields that the scripts use.
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;

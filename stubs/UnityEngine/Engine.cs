@@ -35,11 +35,11 @@ namespace UnityEngine
             public readonly Coroutine handle = new Coroutine();
             float resumeAt;
             int resumeFrame;
+            Coroutine waitFor;
 
             public Routine(IEnumerator e) => stack.Push(e);
 
             public bool Ready => Time.time >= resumeAt && frameCount > resumeFrame && (waitFor == null || waitFor.done);
-            Coroutine waitFor;
 
             /// <summary>Runs to the next yield; false once it has ended.</summary>
             public bool Advance()
