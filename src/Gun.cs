@@ -69,6 +69,25 @@ public class Gun : MonoBehaviour
 		isReloading = false;
 	}
 
+	/// <summary>The zoom button: zooms in one step, from step 0 to 3; the press after step 3 zooms out.</summary>
+	public void zoom()
+	{
+		if (!Zooming)
+		{
+			Zooming = true;
+			IndexZoom = 0;
+		}
+		else if (IndexZoom < 3)
+		{
+			IndexZoom++;
+		}
+		else
+		{
+			Zooming = false;
+			IndexZoom = 0;
+		}
+	}
+
 	/// <summary>A gun with a magazine gets a reload button; a single-shot gun reloads by itself.</summary>
 	public bool showReloadButton()
 	{

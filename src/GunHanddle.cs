@@ -3,14 +3,21 @@ using UnityEngine;
 /// <summary>
 /// The player's trigger finger: the gun in hand fires a ray from the FPS camera (child 0/0)
 /// through the screen centre, and what it hits takes the gun's damage; a head shot kills.
+/// The gun in hand's zoom steps narrow that camera's view.
 /// </summary>
 public class GunHanddle : MonoBehaviour
 {
 	public Gun CurrentGun;
 	public float range = 20000f;
+	public float[] zoomFieldOfView = { 40f, 30f, 20f, 10f };
+
+	private Camera fpsCamera;
+	private float fieldOfView;
 
 	void Start()
 	{
+		fpsCamera = transform.GetChild(0).GetChild(0).GetComponent<Camera>();
+		fieldOfView = fpsCamera.fieldOfView;
 		Transform guns = transform.GetChild(0).GetChild(2);
 		int selected = PlayerPrefs.GetInt(myPlayerPrefs.gun, 1) - 1;
 		for (int i = 0; i < guns.childCount; i++)
@@ -22,13 +29,24 @@ public class GunHanddle : MonoBehaviour
 		CurrentGun.startHelperCode();
 	}
 
+	void Update()
+	{
+		// Also restores the view when GameManager clears the zoom.
+		fpsCamera.fieldOfView = CurrentGun.Zooming ? zoomFieldOfView[CurrentGun.IndexZoom] : fieldOfView;
+	}
+
+	/// <summary>The HUD's zoom button.</summary>
+	public void Zoom()
+	{
+		CurrentGun.zoom();
+	}
+
 	public void Shoot()
 	{
 		if (CurrentGun == null || !CurrentGun.fire())
 		{
 			return;
 		}
-		Camera fpsCamera = transform.GetChild(0).GetChild(0).GetComponent<Camera>();
 		Vector3 position = fpsCamera.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, 0));
 		RaycastHit hit;
 		if (Physics.Raycast(position, fpsCamera.transform.forward, out hit, range))

@@ -259,6 +259,28 @@ public class LevelTests
     }
 
     [Fact]
+    public void ZoomStepsInFourTimesSlowingTheTurnAndTheFifthPressZoomsOut()
+    {
+        Playing(2);
+        Camera fps = Game.fpsCamera;
+        MoveAround orbit = Get<MoveAround>("GunViewCamera");
+        float view = fps.fieldOfView, last = view;
+        for (int step = 0; step <= 3; step++)
+        {
+            Run("Player Zoom", "frames 1");
+            Assert.True(GunInHand.Zooming && GunInHand.IndexZoom == step && fps.fieldOfView < last);
+            last = fps.fieldOfView;
+        }
+        Assert.Equal(4.5f, orbit.rotationSpeed);
+        Run("Player Zoom", "frames 1");
+        Assert.False(GunInHand.Zooming);
+        Assert.Equal((0, 6.5f, view), (GunInHand.IndexZoom, orbit.rotationSpeed, fps.fieldOfView));
+
+        Run("Player Zoom", "GameManager fireButtonClicked", "GameManager fireButtonClicked", "GameManager fireButtonClicked", "frames 1");
+        Assert.Equal(view, fps.fieldOfView);
+    }
+
+    [Fact]
     public void PauseStopsTimeAndResumeRestoresIt()
     {
         Playing(2);

@@ -113,6 +113,8 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
+        public float fieldOfView { get; set; } = 60;
+
         /// <summary>A point at screen centre lies on the camera's axis; z is the distance in front of it.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
