@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// An armed man. Once he sees the player (lookAtPlayer) he turns to him and fires every
-/// fireInterval seconds; each shot hits the player's bulletDetection. A dead man stops.
+/// fireInterval seconds; each shot hits the player's bulletDetection. A man on a path
+/// (splineMoveScript) starts walking it the first time. A dead man stops.
 /// </summary>
 public class Enemy_Ralleria : MonoBehaviour
 {
@@ -11,12 +12,20 @@ public class Enemy_Ralleria : MonoBehaviour
 
 	private bool isFiring;
 
+	private bool isWalking;
+
 	void lookAtPlayer()
 	{
 		bulletDetection player = FindObjectOfType<bulletDetection>();
 		if (player != null && !isDead())
 		{
 			transform.LookAt(new Vector3(player.transform.position.x, transform.position.y, player.transform.position.z));
+		}
+		splineMoveScript path = GetComponent<splineMoveScript>();
+		if (path != null && !isWalking && !isDead())
+		{
+			isWalking = true;
+			path.start();
 		}
 		makeFire();
 	}

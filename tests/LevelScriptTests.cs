@@ -153,23 +153,26 @@ public class LevelScriptTests
     }
 
     [Fact]
-    public void EnemiesOnPathsWalkAndTheFirstToArriveStopsTheOthers()
+    public void AlertedEnemiesOnPathsWalkOnceAndTheFirstToArriveStopsTheOthers()
     {
         Level(3);
-        Get<SWS.splineMove>("Enemy3-1").speed = 3;
-        Run("Enemy3-1 start", "Enemy3-2 start", "Enemy3-3 start");
+        Run("GameManager okButtonObjectiveClicked", "trigger Level3Enemies Player");
         Assert.True(Get<lookAtScriptSplineMove>("Enemy3-2").lookAt);
         Run("frames 60");
         Assert.Equal(1, Get<SWS.splineMove>("Enemy3-1").currentPoint);
+        Assert.Equal(7f, Find("Enemy3-1").transform.position.z, 3);
         float z = Find("Enemy3-2").transform.position.z;
+        Assert.True(z < 20 && z > 17);
         Run("frames 60");
         Assert.Equal(z, Find("Enemy3-2").transform.position.z);
-        Assert.True(z < 20 && z > 17);
+        Run("trigger Level3Enemies Player", "frames 1");
+        Assert.Equal(7f, Find("Enemy3-1").transform.position.z, 3);
 
+        Level(3);
         Game.level = 5;
         var look = Get<lookAtScriptSplineMove>("Enemy3-3");
         look.target = null;
-        Run("Enemy3-3 start");
+        Run("trigger Level3Enemies Player");
         Assert.Equal(look.targets[0], look.target);
     }
 

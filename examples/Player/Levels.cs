@@ -327,7 +327,7 @@ public static partial class Scenes
         return enemies.Count;
     }
 
-    /// <summary>Level 3's enemies walk paths toward the player; the first one's finishRoute stops the others.</summary>
+    /// <summary>Level 3's enemies walk paths toward the player once alerted; the first one, the fastest, stops the others when he arrives.</summary>
     static void PathEnemies(List<GameObject> enemies, GameManager gm, GameObject player)
     {
         foreach (GameObject e in enemies)
@@ -336,7 +336,7 @@ public static partial class Scenes
             GameObject route = Make(e.name + "Path");
             Vector3 p = e.transform.localPosition;
             move.waypoints = new[] { Make("Waypoint0", route, true, p.x, p.y, p.z).transform, Make("Waypoint1", route, true, p.x, p.y, p.z - 3).transform };
-            move.speed = 1;
+            move.speed = e == enemies[0] ? 3 : 1;
             lookAtScriptSplineMove look = e.AddComponent<lookAtScriptSplineMove>();
             look.target = player.transform;
             look.targets = new[] { player.transform };
