@@ -2,13 +2,15 @@ using UnityEngine;
 
 /// <summary>
 /// The player's trigger finger: the gun in hand fires a ray from the FPS camera (child 0/0)
-/// through the screen centre, and what it hits takes the gun's damage; a head shot kills.
+/// through the screen centre, and what it hits takes the gun's damage; a head shot kills and
+/// launches the bullet cam.
 /// The gun in hand's zoom steps narrow that camera's view.
 /// </summary>
 public class GunHanddle : MonoBehaviour
 {
 	public Gun CurrentGun;
 	public float range = 20000f;
+	public GameObject bullet;
 	public float[] zoomFieldOfView = { 40f, 30f, 20f, 10f };
 
 	private Camera fpsCamera;
@@ -60,7 +62,40 @@ public class GunHanddle : MonoBehaviour
 			{
 				DamageManager target = t.GetComponent<DamageManager>();
 				target.ApplyDamage(hit.collider.tag == "Head" ? target.hp : CurrentGun.damage);
+				if (hit.collider.tag == "Head")
+				{
+					launchBulletCam(hit.collider);
+				}
 			}
 		}
+	}
+
+	/// <summary>
+	/// The bullet cam, while GameManager's slow-motion camera lasts (once a level): a copy of the
+	/// bullet flies from the FPS camera to the head, the HUD, the guns and the player's cameras off
+	/// until GameManager turns them back on.
+	/// </summary>
+	void launchBulletCam(Collider head)
+	{
+		GameManager manager = FindObjectOfType<GameManager>();
+		if (!manager.slowMotionCamera)
+		{
+			return;
+		}
+		// The dead no longer stop bullets, but this one must reach his head.
+		head.enabled = true;
+		GameObject shot = (GameObject)Instantiate(bullet, fpsCamera.transform.position, fpsCamera.transform.rotation);
+		shot.SetActive(true);
+		Bullet script = shot.GetComponent<Bullet>();
+		script.setTargetObject(head.gameObject);
+		script.cam2 = manager.slowMotionCamera.GetComponent<Camera>();
+		script.showCamera();
+		shot.SendMessage("startMovingBullet");
+		manager.hideControls();
+		manager.hideMeshOfGuns();
+		manager.fpsCamera.enabled = false;
+		manager.gunView.enabled = false;
+		manager.playGoodShot();
+		manager.enableFirstPerson();
 	}
 }

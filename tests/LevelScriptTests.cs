@@ -206,27 +206,29 @@ public class LevelScriptTests
     }
 
     [Fact]
-    public void BulletHomesOnItsTargetAndShowsTheHit()
+    public void AKillingHeadShotSendsTheBulletCamOnceALevel()
     {
-        BulletScene();
-        Assert.True(bullet.transform.forward.x > 0.4f);
-        bullet.SendMessage("showCamera");
-        Run("Bullet startMovingBullet");
-        Assert.True(bullet.GetComponent<AudioSource>().isPlaying);
+        Level(2);
+        Run("GameManager okButtonObjectiveClicked");
+        Text count = Get<Text>("TargetsCount");
+        Run("touch 100 100 0 -30", "GameManager fireButtonClicked", "frames 1");
+        Bullet shot = Script<Bullet>();
+        Assert.True(shot.transform.GetChild(1).gameObject.activeSelf && shot.audio.isPlaying);
+        Assert.Equal("1 / 3", count.text);
+        Assert.True(Game.goodShotSounds.Any(s => s.isPlaying) && !Shown("FireButton") && !Shown("Guns") && !Game.fpsCamera.enabled);
         Run("frames 40");
-        Assert.False(bullet.GetComponent<Rigidbody>().isKinematic);
-        Run("frames 20");
-        Assert.True(bullet.GetComponent<Rigidbody>().isKinematic);
-        Assert.True(Get<Camera>("SecondCamera").gameObject.activeSelf && !bullet.GetComponent<Bullet>().cam.gameObject.activeSelf);
-        Assert.StartsWith("Sound/EnemyDeathSound", bullet.GetComponent<AudioSource>().lastOneShot.name);
+        Assert.True(shot.rigidbody.isKinematic && Game.slowMotionCamera.activeSelf && Get<Text>("HeadshotText").color.a == 1);
         Assert.Contains(Object.FindObjectsOfType<Transform>(), t => t.name == "Models/BulletImpacts/Resources/effects/impactBlood(Clone)");
-        Assert.Equal(1f, headshot.GetComponent<Text>().color.a);
-        Assert.Equal(2f, headshot.transform.position.y);
-        Assert.Null(GameObject.Find("Mesh"));
-        Run("frames 100");
-        Assert.True(bullet);
-        Run("frames 100");
-        Assert.False(bullet);
+        Assert.Null(GameObject.Find("BulletMesh"));
+        Run("frames 35");
+        Assert.True(Shown("FireButton") && Shown("Guns") && Game.fpsCamera.enabled && Game.gunView.enabled);
+        Assert.False(Game.slowMotionCamera);
+        Run("frames 150");
+        Assert.False(shot);
+
+        Run("touch 100 100 0 10", "GameManager fireButtonClicked", "frames 1");
+        Assert.Equal("2 / 3", count.text);
+        Assert.True(Script<Bullet>() == null && Shown("FireButton"));
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // The host's Levels scene: GameManager and all that it reaches, for each of the fifteen levels and
-// the free mode. Enemies stand in a line in front of the player (+z), civilians to his right (+x),
-// hostages and triggers out of the line of fire.
+// the free mode. Enemies stand in a line in front of the player (+z), each with his head just above
+// his body, civilians to his right (+x), hostages and triggers out of the line of fire.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -27,6 +27,7 @@ public static partial class Scenes
         public CNJoystick joystick;
         public Material scope;
         public Texture[] scopes;
+        public GameObject bullet;
     }
 
     static void BuildLevels()
@@ -37,7 +38,8 @@ public static partial class Scenes
         GameObject mapCamera = Make("MapCamera");
         mapCamera.AddComponent<Camera>();
         gm.audioSourceMapCamera = mapCamera.AddComponent<AudioListener>();
-        gm.slowMotionCamera = Make("SlowMotionCamera");
+        gm.slowMotionCamera = Make("SlowMotionCamera", null, false);
+        gm.slowMotionCamera.AddComponent<Camera>();
 
         GameObject sounds = Make("Sounds");
         gm.startingSounds = Sounds("StartingSound", sounds, 2);
@@ -55,6 +57,7 @@ public static partial class Scenes
         GameObject canvas = Make("Canvas");
         var hud = new Hud { manager = gm, scope = new Material { name = "Scope" } };
         hud.scopes = Enumerable.Range(1, 3).Select(i => new Texture { name = "sniper" + i }).ToArray();
+        hud.bullet = Bullet();
         GameObject fire = Button("FireButton", canvas);
         GameObject zoom = Button("ZoomButton", canvas);
         GameObject pause = Button("PauseButton", canvas);
@@ -160,7 +163,7 @@ public static partial class Scenes
         player.tag = "Player";
         player.AddComponent<CharacterController>();
         Sound(player, "hit");
-        player.AddComponent<GunHanddle>();
+        player.AddComponent<GunHanddle>().bullet = hud.bullet;
         RotatePlayer rotate = player.AddComponent<RotatePlayer>();
         rotate.cnJoyStick = hud.joystick;
         rotate.rotationSpeedFactor = 0.1f;
@@ -241,6 +244,19 @@ public static partial class Scenes
         path.speed = 1;
     }
 
+    /// <summary>The bullet cam's bullet, as its prefab holds it: child 0 the mesh, 1 its camera, 2 its trail.</summary>
+    static GameObject Bullet()
+    {
+        GameObject bullet = Make("Bullet", null, false);
+        bullet.AddComponent<Rigidbody>();
+        Sound(bullet, "bullet");
+        bullet.AddComponent<Bullet>();
+        Make("BulletMesh", bullet).AddComponent<MeshRenderer>();
+        Make("BulletCamera", bullet, false).AddComponent<Camera>();
+        Make("BulletTrail", bullet, false);
+        return bullet;
+    }
+
     static surroundingEnvScript Surroundings(int level, GameManager gm)
     {
         GameObject env = Make("Level" + level + "Surroundings", gm.surroundingEnvironment, false);
@@ -278,6 +294,9 @@ public static partial class Scenes
         e.AddComponent<DamageManager>();
         e.AddComponent<Enemy_Ralleria>();
         e.AddComponent<BoxCollider>().size = new Vector3(1, 2, 1);
+        GameObject head = Make("Head", e, true, 0, 1.25f, 0);
+        head.tag = "Head";
+        head.AddComponent<BoxCollider>().size = new Vector3(0.5f, 0.5f, 0.5f);
         return e;
     }
 
