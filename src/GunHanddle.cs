@@ -61,8 +61,9 @@ public class GunHanddle : MonoBehaviour
 			if (t != null)
 			{
 				DamageManager target = t.GetComponent<DamageManager>();
-				target.ApplyDamage(hit.collider.tag == "Head" ? target.hp : CurrentGun.damage);
-				if (hit.collider.tag == "Head")
+				bool headShot = hit.collider.tag == "Head";
+				target.ApplyDamage(headShot ? target.hp : CurrentGun.damage);
+				if (headShot)
 				{
 					launchBulletCam(hit.collider);
 				}
