@@ -150,7 +150,7 @@ public class Bullet : MonoBehaviour {
 		StartCoroutine(EnableFiring());
 
 		cam.transform.Translate(0f, 0f, -25f);
-		cam.transform.LookAt(targetEnemy.transform);
+		if (targetEnemy) cam.transform.LookAt(targetEnemy.transform);
 	}
 	
 	void OnCollisionEnter(Collision collision) {

@@ -92,10 +92,11 @@ public class GameFail : MonoBehaviour {
 	void OnTriggerEnter(Collider col)
 	{
 		// Only colliders whose root object is tagged Runner end the level.
-		if(col.transform.root.tag == "Runner")
+		if(col.transform.root.tag == "Runner" && !adsOnce)
 		{
-			// Unlike the Update branches, nothing here guards against repeats, so each new Runner
-			// entry reruns the sequence and shows another advert.
+			// Like the Update branches, the sequence runs once: a later Runner entry shows no
+			// further advert.
+			adsOnce = true;
 			if(Application.loadedLevelName == "Level01")
 			{
 				metro.GetComponent<Animator>().enabled = true;

@@ -737,7 +737,7 @@ public class GameManager : MonoBehaviour , IGSSInAppPurchases
               && PlayerPrefs.GetInt(myPlayerPrefs.gun2, 0) == 0 
               && PlayerPrefs.GetInt(myPlayerPrefs.gun3, 0) == 1)
         {
-            controls[4].GetComponent<Image>().sprite = gunsImages[2];
+            controls[4].GetComponent<Image>().sprite = gunsImages[0];
 
             gunSelected += 2;
         }
