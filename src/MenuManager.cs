@@ -61,6 +61,7 @@ public class MenuManager : MonoBehaviour, IGSSInAppPurchases
         if (PlayerPrefs.GetString("What2Load", "MainMenu").Equals("Shop"))
         {
             PlayerPrefs.SetString("What2Load", "MainMenu");
+            myGameConstants.levelScreen = "MainMenu";
             MainMenu.SetActive(false);
             Shop.SetActive(true);
             ShopBackground.SetActive(true);
@@ -250,6 +251,7 @@ public class MenuManager : MonoBehaviour, IGSSInAppPurchases
         {
             audio.Play();
         }
+        myGameConstants.levelScreen = "MainMenu";
         Shop.gameObject.SetActive(true);
         Guns.gameObject.SetActive(true);
         ShopBackground.gameObject.SetActive(true);
@@ -273,7 +275,8 @@ public class MenuManager : MonoBehaviour, IGSSInAppPurchases
         Shop.SetActive(false);
         Guns.SetActive(false);
         ShopBackground.SetActive(false);
-        // The return screen depends on which mode opened the shop.
+        // The return screen depends on which mode opened the shop; the main menu's shop returns
+        // to the main menu.
         if (myGameConstants.levelScreen.Equals("SurvivalMode"))
         {
             levelSelectionModeData.SetActive(true);
@@ -281,6 +284,10 @@ public class MenuManager : MonoBehaviour, IGSSInAppPurchases
         else if (myGameConstants.levelScreen.Equals("PlayCareerMode"))
         {
             LevelSelection.SetActive(true);
+        }
+        else
+        {
+            MainMenu.SetActive(true);
         }
         // Menu music restarts only when sound is on.
         if (PlayerPrefs.GetInt(myPlayerPrefs.isAudio, 0) == 0)

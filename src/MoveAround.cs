@@ -14,10 +14,10 @@ public class MoveAround : MonoBehaviour
     private GameObject Gun;
 
     /// <summary>
-    /// The rectangle covers the whole screen at the size read when this object is built, so any
-    /// touch that begins inside it starts a drag.
+    /// The rectangle covers the whole screen at the size read in Start, so any touch that begins
+    /// inside it starts a drag.
     /// </summary>
-    Rect DragArea = new Rect(0f, 0f, Screen.width, Screen.height);
+    Rect DragArea;
 
     public GameObject target;
     public Vector2 touchDeltaPosition;
@@ -32,6 +32,7 @@ public class MoveAround : MonoBehaviour
 
     void Start()
     {
+        DragArea = new Rect(0f, 0f, Screen.width, Screen.height);
         // Only stored values 1, 2 and 3 select a gun; a missing key counts as 1.
         if (PlayerPrefs.GetInt("Gun",1) == 1)
         {
@@ -82,7 +83,7 @@ public class MoveAround : MonoBehaviour
         if (Input.touchCount > 0)
         {
             // Only the first touch drives the drag. It starts on Began inside DragArea and stops
-            // on Ended.
+            // on Ended or Canceled.
             Touch mainTouch = Input.GetTouch(0);
             if (mainTouch.phase == TouchPhase.Began)
             {
@@ -91,7 +92,7 @@ public class MoveAround : MonoBehaviour
                     TouchRotateArea=true;
                 }
             }
-            if (mainTouch.phase == TouchPhase.Ended)
+            if (mainTouch.phase == TouchPhase.Ended || mainTouch.phase == TouchPhase.Canceled)
             {
                 TouchRotateArea = false;
             }

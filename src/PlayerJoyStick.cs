@@ -48,8 +48,8 @@ public class PlayerJoyStick : MonoBehaviour
     {
         if (!StaticVariables.game_Pause)
         {
-            // The first touch that hits the stick texture is captured. Its index is kept in
-            // touchToWatch.
+            // The first touch that hits the stick texture is captured. Its fingerId is kept in
+            // touchToWatch, since its index shifts when an earlier finger lifts.
             if (Input.touchCount > 0 && !isJoyStickTouched)
             {
                 for (int i = 0; i < Input.touchCount; i++)
@@ -60,7 +60,7 @@ public class PlayerJoyStick : MonoBehaviour
                         {
                             isJoyStickTouched = true;
                             StaticVariables.isTouchPressed = true;
-                            touchToWatch = i;
+                            touchToWatch = Input.GetTouch(i).fingerId;
                             break;
                         }
                     }
@@ -77,9 +77,9 @@ public class PlayerJoyStick : MonoBehaviour
             if (isJoyStickTouched && Input.touchCount > 0)
             {
 
-                // The check uses touch 0. Once it is outside the left quarter (x < 270 on a 1080
-                // px screen fails), the stick snaps back and the idle clip plays.
-                if (Input.GetTouch(0).position.x < Screen.width / 4)
+                // The check uses the watched touch. Once it is outside the left quarter (x < 270 on
+                // a 1080 px screen fails), the stick snaps back and the idle clip plays.
+                if (watchedTouch().position.x < Screen.width / 4)
                 {
                     joyTrans.position = moveJoyStick();
                     moveHorseWithRotation();
@@ -99,8 +99,8 @@ public class PlayerJoyStick : MonoBehaviour
     {
         // The touch is normalised to 0..1 so it can be compared with the stick's own position in
         // the same units.
-        float inputX = Input.GetTouch(touchToWatch).position.x / Screen.width;
-        float inputY = Input.GetTouch(touchToWatch).position.y / Screen.height;
+        float inputX = watchedTouch().position.x / Screen.width;
+        float inputY = watchedTouch().position.y / Screen.height;
 
         // The offset from the rest point is clamped to maxJoyDelta. With 0.05, a touch at (+0.03,
         // +0.04) sits exactly on the limit.
@@ -138,6 +138,20 @@ public class PlayerJoyStick : MonoBehaviour
             runWalkAnim(1);
         }
         return tempPos;
+    }
+    /// <summary>
+    /// The touch that holds the stick, or touch 0 once that finger is gone.
+    /// </summary>
+    Touch watchedTouch()
+    {
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            if (Input.GetTouch(i).fingerId == touchToWatch)
+            {
+                return Input.GetTouch(i);
+            }
+        }
+        return Input.GetTouch(0);
     }
     public void runIdleAnim()
     {

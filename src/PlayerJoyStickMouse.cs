@@ -106,8 +106,12 @@ public class PlayerJoyStickMouse : MonoBehaviour
 
         if (isJoyStickTouched)
         {
-            // Leaving the left quarter of the screen drops the stick back to rest.
-            if (Input.mousePosition.x < Screen.width / 4)
+            // Leaving the left quarter of the screen drops the stick back to rest. On mobile the
+            // grabbing touch is checked, not the emulated mouse.
+            float inputX = Input.mousePosition.x;
+            if (Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android)
+            { inputX = TouchPosition.x; }
+            if (inputX < Screen.width / 4)
             {
                 joyTrans.position = moveJoyStick();
                 moveHorseWithRotation();

@@ -9,20 +9,17 @@ public class RotatePlayer : MonoBehaviour
     public float rotationSpeedFactor;
     public bool enableTouch;
     /// <summary>
-    /// Width / 1.175 is about 85% of the screen, e.g. 1634 of 1920 px. Touches on the right strip
-    /// never rotate.
+    /// Width / 1.175 is about 85% of the screen, e.g. 1634 of 1920 px, read in Start. Touches on
+    /// the right strip never rotate.
     /// </summary>
-    Rect dragArea = new Rect(0f, 0f, Screen.width / 1.175f, Screen.height);
+    Rect dragArea;
 
     void OnGUI() { }
     void Start()
     {
-
+        dragArea = new Rect(0f, 0f, Screen.width / 1.175f, Screen.height);
     }
     void Update()
-    {
-    }
-    void FixedUpdate()
     {
 
         // Rotation stays off until two touches are seen at once. This class only ever sets the

@@ -3,7 +3,6 @@ using System.Collections;
 
 public class RunTrigger : MonoBehaviour {
 
-	private GameObject temp;
 	// Use this for initialization
 	void Start ()
 	{
@@ -19,11 +18,10 @@ public class RunTrigger : MonoBehaviour {
 	{
 		if (col.transform.root.tag == "Runner")
 		{
-			temp = col.transform.gameObject;
-			StartCoroutine(waitForJump());
+			StartCoroutine(waitForJump(col.transform.gameObject));
 		}
 	}
-	IEnumerator waitForJump ()
+	IEnumerator waitForJump (GameObject temp)
 	{
 		temp.GetComponent<Animator>().SetBool("walkBool", true);
 		yield return  new WaitForSeconds (2f);

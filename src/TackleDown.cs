@@ -35,9 +35,9 @@ public class TackleDown : MonoBehaviour {
 					GetComponent<SWS.splineMove>().Stop();
 					dog.GetComponent<Animation>().Play("attack");
 					GetComponent<Animator> ().SetBool ("caught", true);
-					// The stored value is the next level's number, so Level01 stores 2. It is
-					// overwritten, not compared with what was saved before.
-					PlayerPrefs.SetInt ("LevelUnlocked", 2);
+					// The stored value is the next level's number, so Level01 stores 2. A higher
+					// value saved before is kept.
+					if (PlayerPrefs.GetInt ("LevelUnlocked") < 2) PlayerPrefs.SetInt ("LevelUnlocked", 2);
 					print ("level unlocked : "+PlayerPrefs.GetInt ("LevelUnlocked"));
 					levelComp.SetActive (true);
 			}
@@ -51,7 +51,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 13);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 13) PlayerPrefs.SetInt ("LevelUnlocked", 13);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level06") {
@@ -64,7 +64,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 7);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 7) PlayerPrefs.SetInt ("LevelUnlocked", 7);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level08") {
@@ -79,7 +79,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 9);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 9) PlayerPrefs.SetInt ("LevelUnlocked", 9);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level14") {
@@ -92,7 +92,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 15);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 15) PlayerPrefs.SetInt ("LevelUnlocked", 15);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level05") {
@@ -105,7 +105,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 6);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 6) PlayerPrefs.SetInt ("LevelUnlocked", 6);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level17") {
@@ -118,7 +118,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 18);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 18) PlayerPrefs.SetInt ("LevelUnlocked", 18);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level02") {
@@ -136,7 +136,7 @@ public class TackleDown : MonoBehaviour {
 				dog.GetComponent<Animation>().Play("attack");
 				// These levels set the caught_gun animator parameter instead of caught.
 				GetComponent<Animator> ().SetBool ("caught_gun", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 3);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 3) PlayerPrefs.SetInt ("LevelUnlocked", 3);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level11") {
@@ -151,7 +151,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught_gun", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 12);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 12) PlayerPrefs.SetInt ("LevelUnlocked", 12);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level04") {
@@ -164,7 +164,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 5);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 5) PlayerPrefs.SetInt ("LevelUnlocked", 5);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level15") {
@@ -177,7 +177,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 16);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 16) PlayerPrefs.SetInt ("LevelUnlocked", 16);
 				levelComp.SetActive (true);
 			}
 			if (Application.loadedLevelName == "Level09") {
@@ -190,7 +190,7 @@ public class TackleDown : MonoBehaviour {
 				GetComponent<SWS.splineMove>().Stop();
 				dog.GetComponent<Animation>().Play("attack");
 				GetComponent<Animator> ().SetBool ("caught", true);
-				PlayerPrefs.SetInt ("LevelUnlocked", 10);
+				if (PlayerPrefs.GetInt ("LevelUnlocked") < 10) PlayerPrefs.SetInt ("LevelUnlocked", 10);
  				levelComp.SetActive (true);
 			}
 		}

@@ -11,8 +11,8 @@ public class changeCrossHair : MonoBehaviour {
 		// starts there.
 		Vector3 position = GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width/2, Screen.height/2, 0) );// get the 3D position of the screen center
 
-		// RaycastAll does not order its hits, so whichever hit comes last in the array sets the
-		// crosshair.
+		// RaycastAll does not order its hits, so an enemy hit anywhere along the ray sets the
+		// enemy crosshair and ends the search, and other hits alone set it to normal.
 		RaycastHit[] hits = Physics.RaycastAll(position, transform.forward, DetectorLength);
 			foreach (RaycastHit hit in hits)
 			{
@@ -24,6 +24,7 @@ public class changeCrossHair : MonoBehaviour {
 						// Child 2 of the parent holds the guns, and gunSelected counts from 1,
 						// hence the minus one.
 						transform.parent.GetChild(2).GetChild(gameManagerHandler.gunSelected - 1).GetComponent<Gun>().crossHairIndex = 1;
+						break;
 					} else	{
 						transform.parent.GetChild(2).GetChild(gameManagerHandler.gunSelected - 1).GetComponent<Gun>().crossHairIndex=0;
 

@@ -40,7 +40,7 @@ public class isEnemyDied : MonoBehaviour {
 			if (this.gameObject.tag.Equals("Enemy")) 
 			{
 				// If enemy1 dies while this enemy still lives, it shoots the hostage and the level
-				// fails.
+				// fails, once: the script then stops updating and the invoked gameFail still runs.
 				if (this.gameObject.GetComponent<DamageManager>().hp > 0) {
 					// These colliders are found by fixed child indices, so reordering the hostage
 					// hierarchy breaks these paths.
@@ -55,6 +55,7 @@ public class isEnemyDied : MonoBehaviour {
 					this.gameObject.GetComponent<Animator>().SetBool("Fire", true);
 					hostage.SendMessage ("died");
 					Invoke("gameFail",1.0f);
+					enabled = false;
 				}
 			}
 			else {

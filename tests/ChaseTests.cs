@@ -96,6 +96,9 @@ public class ChaseTests
         Assert.True(O("Culprit").GetComponent<Animator>().GetBool(catchFlag));
         Assert.Equal(unlocked, PlayerPrefs.GetInt("LevelUnlocked"));
         Assert.True(O("LevelCompPanel").activeSelf);
+        PlayerPrefs.SetInt("LevelUnlocked", 20);
+        Run("trigger Culprit PlayerBody");
+        Assert.Equal(20, PlayerPrefs.GetInt("LevelUnlocked"));
         bool guarded = catchFlag == "caught_gun";
         Assert.Equal(guarded, !O("coneRenderer").GetComponent<MeshRenderer>().enabled);
         Assert.Equal(guarded, !O("LeftEye - crim").GetComponent<Detection_Script>().enabled);
@@ -264,13 +267,23 @@ public class ChaseTests
     [Fact]
     public void TheRunTriggerWalksTheRunnerThenSpeedsHimUp()
     {
-        Chase("Level05", () => Add("RunTrigger").AddComponent<RunTrigger>());
-        Run("trigger RunTrigger Runner");
-        Assert.True(O("Runner").GetComponent<Animator>().GetBool("walkBool"));
-        Run("frames 99");
-        Assert.NotEqual(6.5f, O("Runner").GetComponent<SWS.splineMove>().speed);
+        Chase("Level05", () =>
+        {
+            Add("RunTrigger").AddComponent<RunTrigger>();
+            Add("Runner2").tag = "Runner";
+            O("Runner2").AddComponent<Animator>();
+            O("Runner2").AddComponent<SWS.splineMove>();
+            O("Runner2").AddComponent<CapsuleCollider>();
+        });
+        float Speed(string runner) => O(runner).GetComponent<SWS.splineMove>().speed;
+        Run("trigger RunTrigger Runner", "frames 50", "trigger RunTrigger Runner2");
+        Assert.True(O("Runner").GetComponent<Animator>().GetBool("walkBool") && O("Runner2").GetComponent<Animator>().GetBool("walkBool"));
+        Run("frames 49");
+        Assert.NotEqual(6.5f, Speed("Runner"));
         Run("frames 2");
-        Assert.Equal(6.5f, O("Runner").GetComponent<SWS.splineMove>().speed);
+        Assert.True(Speed("Runner") == 6.5f && Speed("Runner2") != 6.5f);
+        Run("frames 50");
+        Assert.Equal(6.5f, Speed("Runner2"));
     }
 
     [Theory]

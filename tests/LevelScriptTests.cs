@@ -28,6 +28,7 @@ public class LevelScriptTests
         Assert.False(Game.gameFailDialogue.activeSelf);
         Run("frames 10");
         Assert.True(Game.gameFailDialogue.activeSelf);
+        Assert.Equal(1f, Time.timeScale);
         Assert.Equal(myGameConstants.levelFailPublicKilledByEnemyText, Game.gameFailText.text);
         Assert.Equal(myGameConstants.levelFailPublicKilledByEnemyHintText, Get<Text>("GameFailHint").text);
         Assert.False(Game.watchVideoButton.activeSelf);

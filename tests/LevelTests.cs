@@ -87,6 +87,15 @@ public class LevelTests
         Assert.False(Game.runSound.isPlaying);
         Run("touch 100 100 900 0");
         Assert.InRange(Player.transform.eulerAngles.y, 89.9f, 90.1f);
+        Time.timeScale = 0.5f;
+        Run("touch 100 100 900 0");
+        Assert.InRange(Player.transform.eulerAngles.y, 179.9f, 180.1f);
+
+        Input.SetTouches(new Touch { position = new Vector2(100, 100), phase = TouchPhase.Began });
+        Run("frames 1");
+        Input.SetTouches(new Touch { phase = TouchPhase.Canceled });
+        Run("frames 2");
+        Assert.False(Get<MoveAround>("GunViewCamera").TouchRotateArea);
     }
 
     [Fact]
@@ -251,6 +260,8 @@ public class LevelTests
     public void CrosshairTurnsOnAnEnemyAndTheScopeFollowsTheGun()
     {
         Playing(2);
+        new GameObject("Wall").AddComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+        Find("Wall").transform.position = new Vector3(0, 1.6f, 50);
         Run("frames 1");
         Assert.Equal(1, GunInHand.crossHairIndex);
         Run("touch 100 100 900 0", "frames 1");

@@ -134,6 +134,8 @@ public class MenuTests
         Assert.True(Shown("ModeSelection") && !Shown("Shop"));
         Run("MenuManager BackFromModesClicked");
         Assert.True(Shown("MainMenu"));
+        Run("MenuManager ShopClicked", "MenuManager BackFromShopClicked");
+        Assert.True(Shown("MainMenu") && !Shown("ModeSelection"));
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public class OtherTests
         foreach (FieldInfo f in clips) f.SetValue(script, new AudioClip { name = f.Name });
         sound.SetActive(true);
         AudioSource Source(string clip) => sound.GetComponents<AudioSource>().Single(s => s.clip.name == clip);
-        Assert.Equal(16, sound.GetComponents<AudioSource>().Length);
+        Assert.Equal(17, sound.GetComponents<AudioSource>().Length);
         Assert.True(Source("bgMusic").loop && Source("bgMusic").playOnAwake && !Source("eatingClip").playOnAwake);
 
         StaticVariables.soundsEnabled = false;
@@ -42,7 +42,7 @@ public class OtherTests
         StaticVariables.soundsEnabled = true;
         var codes = new (int, string)[] { (-1, "bgMusic"), (0, "tigerAttackClip"), (1, "CrocodileAttackClip"), (2, "eatingClip"),
             (3, "LevelCompleteClip"), (4, "LevelFailClip"), (5, "tigerDeathClip"), (6, "smallAttackClip"), (7, "runClip"),
-            (8, "waterSplashClip"), (11, "HowlingClip"), (12, "DeerDeathClip"), (13, "ElephantClip"), (14, "HorseDeathClip"), (15, "ZebraDeathClip") };
+            (8, "waterSplashClip"), (9, "crashClip"), (11, "HowlingClip"), (12, "DeerDeathClip"), (13, "ElephantClip"), (14, "HorseDeathClip"), (15, "ZebraDeathClip") };
         foreach (var (code, clip) in codes)
         {
             Assert.False(Source(clip).isPlaying);
@@ -220,6 +220,16 @@ public class OtherTests
         Assert.Equal(0.2f, stick.transform.position.y, 3);
         Assert.Equal("idle", player.GetComponent<Animation>().playing);
         Assert.False(stick.GetComponent<PlayerJoyStick>().isJoyStickTouched);
+
+        Touch held = new Touch { fingerId = 1, position = new Vector2(128, 180) };
+        Input.SetTouches(new Touch { position = new Vector2(100, 600) }, held);
+        Run("frames 1");
+        Input.SetTouches(held);
+        Run("frames 1");
+        Input.SetTouches(new Touch { position = new Vector2(900, 600) }, held);
+        Run("frames 1");
+        Assert.True(stick.GetComponent<PlayerJoyStick>().isJoyStickTouched);
+        Assert.Equal(0.25f, stick.transform.position.y, 3);
     }
 
     [Fact]
@@ -237,5 +247,16 @@ public class OtherTests
         Assert.Equal(0.2f, stick.transform.position.y, 3);
         Assert.False(StaticVariables.isTouchPressed);
         Assert.Equal("idle", player.GetComponent<Animation>().playing);
+
+        Application.platform = RuntimePlatform.Android;
+        try
+        {
+            Input.mousePosition = new Vector3(900, 600, 0);
+            Input.SetTouches(new Touch { position = new Vector2(900, 600) }, new Touch { fingerId = 1, position = new Vector2(128, 180) });
+            Run("frames 1");
+            Assert.True(stick.GetComponent<PlayerJoyStickMouse>().isJoyStickTouched);
+            Assert.Equal(0.25f, stick.transform.position.y, 3);
+        }
+        finally { Application.platform = RuntimePlatform.LinuxPlayer; }
     }
 }
