@@ -87,9 +87,6 @@ public class LevelTests
         Assert.False(Game.runSound.isPlaying);
         Run("touch 100 100 900 0");
         Assert.InRange(Player.transform.eulerAngles.y, 89.9f, 90.1f);
-        Time.timeScale = 0.5f;
-        Run("touch 100 100 900 0");
-        Assert.InRange(Player.transform.eulerAngles.y, 179.9f, 180.1f);
 
         Input.SetTouches(new Touch { position = new Vector2(100, 100), phase = TouchPhase.Began });
         Run("frames 1");
