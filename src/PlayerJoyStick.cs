@@ -99,8 +99,9 @@ public class PlayerJoyStick : MonoBehaviour
     {
         // The touch is normalised to 0..1 so it can be compared with the stick's own position in
         // the same units.
-        float inputX = watchedTouch().position.x / Screen.width;
-        float inputY = watchedTouch().position.y / Screen.height;
+        Vector2 touchPosition = watchedTouch().position;
+        float inputX = touchPosition.x / Screen.width;
+        float inputY = touchPosition.y / Screen.height;
 
         // The offset from the rest point is clamped to maxJoyDelta. With 0.05, a touch at (+0.03,
         // +0.04) sits exactly on the limit.
