@@ -133,7 +133,7 @@ public class Bullet : MonoBehaviour {
 			GameObject impactLoad = (GameObject)Instantiate(Resources.Load("Models/BulletImpacts/Resources/effects/impactBlood"), targetEnemy.transform.position, Quaternion.identity);
 			impactLoad.transform.LookAt(transform);
 	
-			headHit = GameObject.Find("HeadshotText").gameObject;
+			headHit = GameObject.Find("HeadshotText");
 			iTween.FadeTo(headHit, iTween.Hash("alpha", 0, "amount", 1));
 			iTween.MoveTo(headHit, iTween.Hash("delay", 0.1f, "y", headHit.transform.position.y + 2f, "time", 3));
 			iTween.FadeTo(headHit, iTween.Hash("delay", 0f, "alpha", 1, "amount", 0));

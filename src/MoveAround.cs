@@ -109,8 +109,8 @@ public class MoveAround : MonoBehaviour
             this.touchDeltaPosition = Input.GetTouch(0).deltaPosition;
             // Dividing by the screen size and then multiplying back leaves delta times touchSpeed.
             // For example, 20 px on a 1000 px wide screen gives 0.02, then 1000 * 0.02 * 0.8 = 16.
-            this.touchDeltaPositionWindowPercentage.x = this.touchDeltaPosition.x * 100 / (((float)Screen.width)) / 100;
-            this.touchDeltaPositionWindowPercentage.y = this.touchDeltaPosition.y * 100 / (((float)Screen.height)) / 100;
+            this.touchDeltaPositionWindowPercentage.x = this.touchDeltaPosition.x * 100 / Screen.width / 100;
+            this.touchDeltaPositionWindowPercentage.y = this.touchDeltaPosition.y * 100 / Screen.height / 100;
 
             this.touchDeltaPosition.x = Screen.width * this.touchDeltaPositionWindowPercentage.x * this.touchSpeed;
             this.touchDeltaPosition.y = Screen.height * this.touchDeltaPositionWindowPercentage.y * this.touchSpeed;

@@ -38,8 +38,8 @@ public class RotatePlayer : MonoBehaviour
                 {
                     // A vertical drag changes pitch (x) and a horizontal drag changes yaw (y).
                     // Deltas are in pixels and are not scaled by time.
-                    float xTouch = Input.GetTouch(0).deltaPosition.y * 1 * rotationSpeedFactor;
-                    float yTouch = Input.GetTouch(0).deltaPosition.x * 1 * rotationSpeedFactor;
+                    float xTouch = Input.GetTouch(0).deltaPosition.y * rotationSpeedFactor;
+                    float yTouch = Input.GetTouch(0).deltaPosition.x * rotationSpeedFactor;
                     transform.localEulerAngles = new Vector3(transform.localEulerAngles.x + xTouch, transform.localEulerAngles.y + yTouch, transform.localEulerAngles.z);
                 }
             }
@@ -49,16 +49,16 @@ public class RotatePlayer : MonoBehaviour
         {
             if (dragArea.Contains(Input.GetTouch(1).position))
             {
-                float xTouch1 = Input.GetTouch(1).deltaPosition.y * 1 * rotationSpeedFactor;
-                float yTouch1 = Input.GetTouch(1).deltaPosition.x * 1 * rotationSpeedFactor;
+                float xTouch1 = Input.GetTouch(1).deltaPosition.y * rotationSpeedFactor;
+                float yTouch1 = Input.GetTouch(1).deltaPosition.x * rotationSpeedFactor;
                 transform.localEulerAngles = new Vector3(transform.localEulerAngles.x + xTouch1, transform.localEulerAngles.y + yTouch1, transform.localEulerAngles.z);
 
             }
 
             if (dragArea.Contains(Input.GetTouch(0).position))
             {
-                float xTouch2 = Input.GetTouch(0).deltaPosition.y * 1 * rotationSpeedFactor;
-                float yTouch2 = Input.GetTouch(0).deltaPosition.x * 1 * rotationSpeedFactor;
+                float xTouch2 = Input.GetTouch(0).deltaPosition.y * rotationSpeedFactor;
+                float yTouch2 = Input.GetTouch(0).deltaPosition.x * rotationSpeedFactor;
                 transform.localEulerAngles = new Vector3(transform.localEulerAngles.x + xTouch2, transform.localEulerAngles.y + yTouch2, transform.localEulerAngles.z);
 
             }

@@ -17,7 +17,7 @@ public class SimulateToNextStation : MonoBehaviour {
 			GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().hideAll();
 			Runner.SetActive(false);
 			insideRunner.SetActive(true);
-			(GameObject.Find("culpCamerafail").GetComponent<Camera>()) .enabled =true;
+			GameObject.Find("culpCamerafail").GetComponent<Camera>().enabled =true;
 			dog.animation.Stop();
 			
 			
@@ -32,7 +32,7 @@ public class SimulateToNextStation : MonoBehaviour {
 	
 	public void okPressed ()
 	{
-		(GameObject.Find("culpCamerafail").GetComponent<Camera>()) .enabled =false;
+		GameObject.Find("culpCamerafail").GetComponent<Camera>().enabled =false;
 		secObj.SetActive(false);
 		GameObject.Find("Gameplay Script").GetComponent<GameplayScript>().showAll();
 		runner2.SetActive(true);

@@ -11,15 +11,15 @@ public class changeSniper : MonoBehaviour
 		// as it is.
 		if(PlayerPrefs.GetInt("Gun", 1) == 1)
 		{
-			mat.mainTexture  = sniper1 as Texture;
+			mat.mainTexture  = sniper1;
 		}
 		else if(PlayerPrefs.GetInt("Gun") == 2)
 		{
-			mat.mainTexture  = sniper2 as Texture;
+			mat.mainTexture  = sniper2;
 		}
 		else if(PlayerPrefs.GetInt("Gun") == 3)
 		{
-			mat.mainTexture  = sniper3 as Texture;
+			mat.mainTexture  = sniper3;
 		}
 	}
 }

@@ -63,8 +63,8 @@ public class chopperScript : MonoBehaviour {
         playerControlsHandler.showObjectiveDialogue();
         activateMeshes();
         
-		fpcCamera.camera.enabled = true;
-        gunView.camera.enabled = true;
+		fpcCamera.enabled = true;
+        gunView.enabled = true;
 
 		tpc_Player.SetActive (false);
         
