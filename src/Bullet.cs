@@ -20,9 +20,6 @@ public class Bullet : MonoBehaviour {
 
 	private Quaternion bulletPreviousRotation;
 
-	private Component[] components;
-	private int totalComponents;
-
 	private bool canMoveBullet = false;
 
 	private RaycastHit hit;
@@ -119,8 +116,6 @@ public class Bullet : MonoBehaviour {
 		
 			transform.Translate(0f, 0f, -4f);
 
-			Enemy_Ralleria enemy = targetEnemy.transform.root.GetComponent<Enemy_Ralleria>();
-	
 			// The integer Random.Range excludes its maximum, so this picks clip 1 or 2.
 			AudioClip clip = (AudioClip)Resources.Load ("Sound/EnemyDeathSound" + Random.Range(1, 3), typeof(AudioClip));
 

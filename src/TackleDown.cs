@@ -8,7 +8,6 @@ public class TackleDown : MonoBehaviour {
 
 	public GameObject dog;
 	public GameObject levelComp;
-    bool displayAdsOnce;
 	/// <summary>
 	/// Each entry by a collider whose root is tagged Player runs the whole sequence again,
 	/// including the ad and the save. Scenes not named below do nothing here.

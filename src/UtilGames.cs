@@ -78,12 +78,10 @@ public class UtilGames
 	public static void makeMultiresObject (Transform obj)
 	{
 		float _sclX = obj.localScale.x;
-		float _sclY = obj.localScale.y;
 		
 		// The factor is (640/960) * aspect, about 0.67 * 1.78 ≈ 1.19 on 1280x720. Only the x of
 		// scale and position is changed.
 		float _newSclX = (((_sclX * 640f) / 960f) * Screen.width) / Screen.height;
-		float _newSclY = (((_sclY * 960f) / 640f) * Screen.width) / Screen.height;
 		
 		obj.localScale = new Vector3 (_newSclX, obj.localScale.y, obj.localScale.z);
 		

@@ -16,7 +16,6 @@ public class bulletDetection : MonoBehaviour {
 
     private float health;
     private bool done;
-    private Vector3 previousPos;
 
 	void Awake()
 	{
