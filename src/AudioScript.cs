@@ -86,7 +86,7 @@ public class AudioScript : MonoBehaviour {
 	} 
 	
 	//Play Music
-	public void playMusic(int animation)
+	public void playMusic(int code)
 	{
 		// Codes: -1 music, 0 tap, 1 attack, 2 eating, 3 complete, 4 fail, 5-15 other clips;
 		// unknown codes do nothing. With sound off only -2 (stop music) acts.
@@ -94,80 +94,80 @@ public class AudioScript : MonoBehaviour {
 		{
 			// Most codes skip a clip that is still playing so repeated calls don't restart it; 2
 			// and -1 restart every time.
-			if(animation == 0 && !tigerAttackSource.isPlaying) // TAP
+			if(code == 0 && !tigerAttackSource.isPlaying) // TAP
 			{
 				tigerAttackSource.Play();
-			} else if(animation == 1 && !CrocodileAttackSource.isPlaying) //ATTACK
+			} else if(code == 1 && !CrocodileAttackSource.isPlaying) //ATTACK
 			{
 					CrocodileAttackSource.Play();
-			} else if(animation == 3 && !LevelCompleteSource.isPlaying) // LevelComplete
+			} else if(code == 3 && !LevelCompleteSource.isPlaying) // LevelComplete
 			{
 					LevelCompleteSource.Play();
-			} else if(animation == 4 && !LevelFailSource.isPlaying) // LevelFail
+			} else if(code == 4 && !LevelFailSource.isPlaying) // LevelFail
 			{
 					LevelFailSource.Play();
-			} else if(animation == 2) // eating
+			} else if(code == 2) // eating
 			{
 				 eatingSource.Play();
-			} else if(animation == -1)
+			} else if(code == -1)
 			{
 					bgMusicAudioSource.Play ();
-			} else if(animation == 5)
+			} else if(code == 5)
 			{
 				if (!tigerDeathSource.isPlaying)
 				{
 					tigerDeathSource.Play();
 				}
-			} else if(animation == 6)
+			} else if(code == 6)
 			{
 				if (!smallAttackSource.isPlaying)
 				{
 					smallAttackSource.Play();
 				}
-			} else if(animation == 7)
+			} else if(code == 7)
 			{
 				if (!runSource.isPlaying)
 				{
 					runSource.Play();
 				}
-			} else if(animation == 8)
+			} else if(code == 8)
 			{
 					if (!waterSplashSource.isPlaying)
 				{
 					waterSplashSource.Play();
 				}
-			} else if(animation == 9)
+			} else if(code == 9)
 			{
 					if (!crashSource.isPlaying)
 			    {	
 					crashSource.Play();
 			    }
 			  
-			}else if(animation ==11)
+			}else if(code ==11)
 			{
 				if (!HowlingSource.isPlaying)
 				{
 					HowlingSource.Play();
 				}
-			}else if(animation ==12)
+			}else if(code ==12)
 			{
 				if (!DeerDeathSource.isPlaying)
 				{
 					DeerDeathSource.Play();
 				}
-			}else if(animation ==14)
+			}else if(code ==14)
 			{
 					if (!HorseDeathSource.isPlaying)
 				{
 					HorseDeathSource.Play();
 				}
-			}else if(animation ==15)
+			}else if(code ==15)
 			{
 					if (!ZebraDeathSource.isPlaying)
 				{
 					ZebraDeathSource.Play();
 				}
-			}else if(animation ==13)
+			}else if(code ==13)
 			{
 					if (!ElephantSource.isPlaying)
 				{
@@ -177,7 +177,7 @@ public class AudioScript : MonoBehaviour {
 			
 			} else
 			{
-				 if(animation == -2)
+				 if(code == -2)
 					 
 				 {
 						 bgMusicAudioSource.Stop ();

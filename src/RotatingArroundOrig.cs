@@ -61,24 +61,24 @@ public class RotatingArroundOrig : MonoBehaviour {
 			print ("Mouse button Up");
 
 			Time.timeScale = 0.1f;
-			bool isREtunrn = false;
+			bool isMinSpeed = false;
 
 			if ( touchXDistance <= MinRotationSpeed && touchXDistance >= 0)
 			{
-				isREtunrn = true;
+				isMinSpeed = true;
 				touchXDistance = MinRotationSpeed;
 				RotationSpeed = touchXDistance;
 
 				
 			} else if ( touchXDistance >= -1 * MinRotationSpeed && touchXDistance < 0)
 			{
-				isREtunrn = true;
+				isMinSpeed = true;
 				touchXDistance = (-1) * MinRotationSpeed;
 				RotationSpeed = touchXDistance;
 				
 			}
 
-			if(!isREtunrn)
+			if(!isMinSpeed)
 			{
 				if(touchXDistance > MaxRotationSpeed)
 				{
