@@ -960,7 +960,7 @@ public class GameManager : MonoBehaviour , IGSSInAppPurchases
 
         ConsoliPELDERIXUtills.showAd(3);
 
-        Time.timeScale = 1e-06f;
+        Time.timeScale = 0.000001f;
     }
 
     public void resumeButtonClick()

@@ -53,7 +53,7 @@ public class MenuManager : MonoBehaviour, IGSSInAppPurchases
             audioSourceMainCamera.enabled = false;
             mainMenuSound.Stop();
             audioFill.GetComponent<Image>().enabled = false;
-            cursor.transform.localPosition = new Vector3(-68f, 0, 00);
+            cursor.transform.localPosition = new Vector3(-68f, 0, 0);
         }
 
         // The shop is opened directly when the previous scene asked for it. The flag is reset
