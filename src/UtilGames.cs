@@ -107,8 +107,7 @@ public class UtilGames
 	
 	public static float getMultiObjPosX (float x)
 	{
-		float _newpos = (((x * 640f) / 960f) * Screen.width) / Screen.height;
-		return _newpos;
+		return (((x * 640f) / 960f) * Screen.width) / Screen.height;
 		
 		
 	}
